@@ -200,7 +200,7 @@ namespace UnityEngine
             else if (obj is Component c)
             {
                 if (c is MonoBehaviour mb) { Deactivate(mb); StopCoroutines(co => co.owner == mb); CancelInvoke(mb); }
-                c.gameObject?.components.Remove(c);
+                c.owner?.components.Remove(c);
                 c.destroyed = true;
             }
             else obj.destroyed = true;
@@ -337,11 +337,23 @@ namespace UnityEngine
         public static AsyncOperation LoadLevelAsync(int index) => Engine.RequestLoad(index);
     }
 
+    /// <summary>Writes each message as a line; a message repeated line after line is counted, as Unity's console collapses it.</summary>
     public static class Debug
     {
-        public static void Log(object message) => Console.WriteLine(message);
-        public static void LogWarning(object message) => Console.WriteLine("Warning: " + message);
-        public static void LogError(object message) => Console.WriteLine("Error: " + message);
+        static string last;
+        static int repeats;
+
+        static void Write(string line)
+        {
+            if (line == last) { repeats++; return; }
+            if (repeats > 0) Console.WriteLine("(the line above " + repeats + " more times)");
+            last = line;
+            repeats = 0;
+            Console.WriteLine(line);
+        }
+        public static void Log(object message) => Write(message?.ToString() ?? "Null");
+        public static void LogWarning(object message) => Write("Warning: " + message);
+        public static void LogError(object message) => Write("Error: " + message);
     }
 
     public static class Random

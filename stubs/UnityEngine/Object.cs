@@ -183,8 +183,9 @@ namespace UnityEngine
         internal GameObject owner;
         internal readonly int order = Engine.NextOrder();
         internal override bool Alive => !destroyed && !ReferenceEquals(owner, null) && !owner.destroyed;
-        public GameObject gameObject => owner;
-        public Transform transform => owner?.transform;
+        /// <summary>Like Unity, a destroyed component's object can no longer be reached.</summary>
+        public GameObject gameObject => destroyed ? throw new MissingReferenceException(GetType().Name + " has been destroyed") : owner;
+        public Transform transform => gameObject?.transform;
         public string tag { get => owner.tag; set => owner.tag = value; }
         public override string name { get => owner != null ? owner.name : base.name; set { if (owner != null) owner.name = value; else base.name = value; } }
         public T GetComponent<T>() => owner.GetComponent<T>();
@@ -237,6 +238,11 @@ namespace UnityEngine
     }
 
     public class YieldInstruction { }
+
+    public class MissingReferenceException : Exception
+    {
+        public MissingReferenceException(string message) : base(message) { }
+    }
 
     public sealed class Coroutine : YieldInstruction
     {
