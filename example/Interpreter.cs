@@ -59,14 +59,25 @@ public class Interpreter
         for (int i = 0; i < frames && !Engine.QuitRequested; i++) Engine.Frame();
     }
 
-    /// <summary>The active object named name or name(Clone); one with a Button that can take a click comes first.</summary>
+    /// <summary>
+    /// The active object named name or name(Clone) ("PARENT/NAME" also names its parent); one with a
+    /// Button that can take a click comes first.
+    /// </summary>
     public static GameObject Find(string name)
     {
-        var all = Engine.SceneObjects().Where(g => g.activeInHierarchy && (g.name == name || g.name == name + "(Clone)")).ToList();
+        var all = Named(name);
         return all.FirstOrDefault(g => g.GetComponent<Button>() is Button b && CanClick(b))
             ?? all.FirstOrDefault(g => g.GetComponent<Button>() != null)
             ?? all.FirstOrDefault(g => g.GetComponent<Collider2D>() != null)
             ?? all.FirstOrDefault();
+    }
+
+    static System.Collections.Generic.List<GameObject> Named(string name)
+    {
+        string parent = name.Contains('/') ? name.Substring(0, name.IndexOf('/')) : null;
+        name = parent == null ? name : name.Substring(parent.Length + 1);
+        return Engine.SceneObjects().Where(g => g.activeInHierarchy && (g.name == name || g.name == name + "(Clone)")
+            && (parent == null || g.transform.parent?.name == parent)).ToList();
     }
 
     static bool CanClick(Button b)
@@ -108,7 +119,8 @@ public class Interpreter
 
     void Drag(string name, string onto)
     {
-        GameObject item = Find(name), slot = Find(onto);
+        GameObject item = Named(name).FirstOrDefault(g => g.GetComponent<IBeginDragHandler>() != null);
+        GameObject slot = item == null ? null : item.transform.parent.Find(onto)?.gameObject;
         if (item == null || slot == null) { Console.WriteLine("no object " + (item == null ? name : onto)); return; }
         var data = new PointerEventData(EventSystem.current) { position = item.transform.position };
         Input.mousePosition = data.position;
@@ -136,8 +148,10 @@ public class Interpreter
     {
         if (name == "")
         {
-            foreach (Text t in Engine.SceneObjects().SelectMany(g => g.GetComponents<Text>()).Where(t => t.isActiveAndEnabled))
-                Console.WriteLine("[" + (t.transform.parent != null ? t.transform.parent.name + "/" : "") + t.name + "] " + t.text);
+            // In hierarchy order, so that lists show in their sibling order.
+            foreach (GameObject root in Engine.SceneObjects().Where(g => g.transform.parent == null))
+                foreach (Text t in root.GetComponentsInChildren<Text>())
+                    Console.WriteLine("[" + (t.transform.parent != null ? t.transform.parent.name + "/" : "") + t.name + "] " + t.text);
             return;
         }
         GameObject target = Engine.SceneObjects().FirstOrDefault(g => g.name == name || g.name == name + "(Clone)");
