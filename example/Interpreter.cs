@@ -60,8 +60,8 @@ public class Interpreter
     }
 
     /// <summary>
-    /// The active object named name or name(Clone) ("PARENT/NAME" also names its parent); one with a
-    /// Button that can take a click comes first.
+    /// The active object named name or name(Clone) ("PARENT/NAME" also names its parent), else the
+    /// button whose caption is name; one with a Button that can take a click comes first.
     /// </summary>
     public static GameObject Find(string name)
     {
@@ -76,8 +76,11 @@ public class Interpreter
     {
         string parent = name.Contains('/') ? name.Substring(0, name.IndexOf('/')) : null;
         name = parent == null ? name : name.Substring(parent.Length + 1);
-        return Engine.SceneObjects().Where(g => g.activeInHierarchy && (g.name == name || g.name == name + "(Clone)")
+        var named = Engine.SceneObjects().Where(g => g.activeInHierarchy && (g.name == name || g.name == name + "(Clone)")
             && (parent == null || g.transform.parent?.name == parent)).ToList();
+        // Buttons made from one prefab share a name: such a button can be named by its caption.
+        return named.Count > 0 ? named : Engine.SceneObjects()
+            .Where(g => g.activeInHierarchy && g.GetComponent<Button>() != null && g.GetComponentInChildren<Text>()?.text == name).ToList();
     }
 
     static bool CanClick(Button b)

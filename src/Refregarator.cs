@@ -122,6 +122,8 @@ public class Refregarator : MonoBehaviour
             if (item.quantity <= 1)
             {
                 PlayerPrefs.DeleteKey(itemButton.name);
+                // Destroy waits for the frame's end, so the button leaves the grid before the count below.
+                itemButton.transform.SetParent(null);
                 Destroy(itemButton.gameObject);
             }
             else
@@ -131,8 +133,6 @@ public class Refregarator : MonoBehaviour
                 item.quantiny.text = "Квантити: " + item.quantity;
                 PlayerPrefs.SetString(itemButton.name, savedValue);
             }
-            // The destroyed button is still counted this frame, so the empty label can stay hidden
-            // after the last item is eaten.
             if (gridContent.transform.childCount <= 0)
             {
                 emptyHolodilnik.gameObject.SetActive(true);
