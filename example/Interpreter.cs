@@ -61,7 +61,7 @@ public class Interpreter
 
     /// <summary>
     /// The active object named name or name(Clone) ("PARENT/NAME" also names its parent), else the
-    /// button whose caption is name; one with a Button that can take a click comes first.
+    /// button whose caption or sprite is name; one with a Button that can take a click comes first.
     /// </summary>
     public static GameObject Find(string name)
     {
@@ -78,9 +78,9 @@ public class Interpreter
         name = parent == null ? name : name.Substring(parent.Length + 1);
         var named = Engine.SceneObjects().Where(g => g.activeInHierarchy && (g.name == name || g.name == name + "(Clone)")
             && (parent == null || g.transform.parent?.name == parent)).ToList();
-        // Buttons made from one prefab share a name: such a button can be named by its caption.
-        return named.Count > 0 ? named : Engine.SceneObjects()
-            .Where(g => g.activeInHierarchy && g.GetComponent<Button>() != null && g.GetComponentInChildren<Text>()?.text == name).ToList();
+        // Buttons made from one prefab share a name: such a button can be named by its caption or sprite.
+        return named.Count > 0 ? named : Engine.SceneObjects().Where(g => g.activeInHierarchy && g.GetComponent<Button>() != null
+            && (g.GetComponentInChildren<Text>()?.text == name || g.GetComponent<Image>()?.sprite?.name == name)).ToList();
     }
 
     static bool CanClick(Button b)

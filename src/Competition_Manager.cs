@@ -204,9 +204,7 @@ public class Competition_Manager: MonoBehaviour
         BarRenderer(myGenius, enamyGenius, playerManager.GetComponent<PlayerManagerInc>().genius, enamy.genius);
         BarRenderer(myRhyming, enamyRhyming, playerManager.GetComponent<PlayerManagerInc>().rhyming, enamy.rhyming);
         BarRenderer(myDiction, enamyDiction, playerManager.GetComponent<PlayerManagerInc>().diction, enamy.diction);
-        // This is integer division unless the player stats are floats, so the average can be
-        // truncated, unlike the enemy's, which divides by 4f.
-        float winChanceMe = (playerManager.GetComponent<PlayerManagerInc>().intelligence + playerManager.GetComponent<PlayerManagerInc>().genius + playerManager.GetComponent<PlayerManagerInc>().rhyming + playerManager.GetComponent<PlayerManagerInc>().diction) / 4;
+        float winChanceMe = (playerManager.GetComponent<PlayerManagerInc>().intelligence + playerManager.GetComponent<PlayerManagerInc>().genius + playerManager.GetComponent<PlayerManagerInc>().rhyming + playerManager.GetComponent<PlayerManagerInc>().diction) / 4f;
         float winChanceEnemy = (enamy.intelligence + enamy.genius + enamy.rhyming + enamy.diction) / 4f;
         float procentShance = 0;
         if (winChanceMe > winChanceEnemy) {
