@@ -1,6 +1,7 @@
 // The example's command interpreter, the same one the tests call. Each command is followed by at
 // least one frame of the engine stand-in:
-//   click NAME      a Button's onClick (if it can take the click), else a left click on a world object
+//   click NAME      a Button's onClick (if it can take the click), else a left click on a world object;
+//                   NAME may be PARENT/NAME, or a button's caption or sprite
 //   hover NAME      moves the pointer onto NAME
 //   drag NAME ONTO  drags the UI item NAME into ONTO's slot
 //   rdrag DX        drags the camera with the right button by DX pixels
@@ -157,7 +158,7 @@ public class Interpreter
                     Console.WriteLine("[" + (t.transform.parent != null ? t.transform.parent.name + "/" : "") + t.name + "] " + t.text);
             return;
         }
-        GameObject target = Engine.SceneObjects().FirstOrDefault(g => g.name == name || g.name == name + "(Clone)");
+        GameObject target = Named(name).FirstOrDefault() ?? Engine.SceneObjects().FirstOrDefault(g => g.name == name || g.name == name + "(Clone)");
         if (target == null) { Console.WriteLine("no object " + name); return; }
         Text text = target.GetComponentsInChildren<Text>(true).FirstOrDefault();
         Sprite sprite = target.GetComponent<SpriteRenderer>()?.sprite ?? target.GetComponent<Image>()?.sprite;

@@ -3,11 +3,10 @@ using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Play;
 
 public class ClubTests
 {
-    static GameObject Obj(string name) => Engine.SceneObjects().First(g => g.name == name);
-    static PlayerManagerInc Player => Obj("PlayerManager").GetComponent<PlayerManagerInc>();
     static GamePlay Battle => Obj("Game").GetComponent<GamePlay>();
     static int Field(string name) => (int)typeof(GamePlay).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Battle);
 
@@ -28,11 +27,14 @@ public class ClubTests
         play.Run("click icon" + icon);
     }
 
-    /// <summary>Plays on until a round of the wanted kind (attack or defence) has begun.</summary>
-    static void UntilRound(Play play, string kind)
+    /// <summary>A strong player against Don with Hayping, in the first round of the wanted kind (attack or defence).</summary>
+    static Play InARound(string kind)
     {
-        for (int i = 0; i < 200 && !Play.Get<Text>("RoundTimer").text.StartsWith(kind); i++) play.Run("wait 1");
+        var play = InTheMenu(12);
+        play.Run("click Don", "click Hayping", "click Go");
+        for (int i = 0; i < 200 && !Get<Text>("RoundTimer").text.StartsWith(kind); i++) play.Run("wait 1");
         play.Run("wait 4");
+        return play;
     }
 
     [Fact]
@@ -50,9 +52,9 @@ public class ClubTests
         play.Run("click Go");
         Assert.False(Obj("Game").activeSelf);
         play.Run("click Bazooka");
-        Assert.Equal("Базука", Play.Get<Text>("Comparison").text);
+        Assert.Equal("Базука", Get<Text>("Comparison").text);
         Assert.Equal(Player.level / 5f, Obj("myLevel").transform.localScale.x, 3);
-        Assert.StartsWith("шаНсы на победу: ", Play.Get<Text>("PricentPobedu").text);
+        Assert.StartsWith("шаНсы на победу: ", Get<Text>("PricentPobedu").text);
         play.Run("click Next");
         Assert.Equal(-250, Obj("EnemyChoice").transform.localPosition.x);
         play.Run("click Back");
@@ -60,7 +62,7 @@ public class ClubTests
         play.Run("click Go");
         Assert.False(Obj("Game").activeSelf);
         play.Run("click Hayping");
-        Assert.StartsWith("Тяжёлые комбух", Play.Get<Text>("Pojasnenija").text);
+        Assert.StartsWith("Тяжёлые комбух", Get<Text>("Pojasnenija").text);
 
         play.Run("click ExitMenu");
         Assert.False(Obj("MenuPanel").activeSelf);
@@ -89,12 +91,12 @@ public class ClubTests
         foreach (var (skill, value) in new[] { ("intelligence", 2), ("genius", 2), ("rhyming", 2), ("diction", 1) }) PlayerPrefs.SetInt(skill, value);
         play.Restart(1);
         play.Run("click Club_Map", "click Menu", "click Shpana");
-        Assert.Equal("шаНсы на победу: 43.8%", Play.Get<Text>("PricentPobedu").text);
+        Assert.Equal("шаНсы на победу: 43.8%", Get<Text>("PricentPobedu").text);
 
         foreach (var (skill, value) in new[] { ("intelligence", 10), ("genius", 10), ("rhyming", 10), ("diction", 9) }) PlayerPrefs.SetInt(skill, value);
         play.Restart(1);
         play.Run("click Club_Map", "click Menu", "click Shpana");
-        Assert.Equal("шаНсы на победу: 41.0%", Play.Get<Text>("PricentPobedu").text);
+        Assert.Equal("шаНсы на победу: 41.0%", Get<Text>("PricentPobedu").text);
     }
 
     [Fact]
@@ -102,17 +104,17 @@ public class ClubTests
     {
         using var play = InTheMenu();
         play.Run("click Shpana", "click Next", "click Hayping", "click Go", "wait 1");
-        Assert.Matches("^(You attack|Protect your anus): 2$", Play.Get<Text>("RoundTimer").text);
+        Assert.Matches("^(You attack|Protect your anus): 2$", Get<Text>("RoundTimer").text);
         play.Run("wait 3.5");
-        Assert.Equal("Round: 1/4", Play.Get<Text>("CurrentRound").text);
+        Assert.Equal("Round: 1/4", Get<Text>("CurrentRound").text);
         play.Run("wait 2");
         Assert.NotEmpty(Obj("Game").GetComponentsInChildren<id>());
         Assert.Equal("podskazka", Obj("Game").transform.Find("podskazka").name);
         play.Run("wait 62");
-        Assert.Equal("Round: 2/4", Play.Get<Text>("CurrentRound").text);
+        Assert.Equal("Round: 2/4", Get<Text>("CurrentRound").text);
         play.Run("wait 200");
         Assert.True(Obj("GameOverPanel").activeSelf);
-        int fee = int.Parse(Play.Get<Text>("Gonorar").text.TrimEnd('$'));
+        int fee = int.Parse(Get<Text>("Gonorar").text.TrimEnd('$'));
         Assert.Equal(20 + fee, Player.money);
         Assert.InRange(fee, 60, 79);
         Assert.False(PlayerPrefs.HasKey("ShpanaStar"));
@@ -131,25 +133,23 @@ public class ClubTests
         play.Run("click Don", "click Hayping", "click Go", "wait 200");
         typeof(GamePlay).GetField("zashloPlrScr", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(Battle, 1000);
         play.Run("wait 70");
-        Assert.StartsWith("Победа", Play.Get<Text>("WhoWinner").text);
-        Assert.InRange(int.Parse(Play.Get<Text>("Gonorar").text.TrimEnd('$')), 200, 299);
+        Assert.StartsWith("Победа", Get<Text>("WhoWinner").text);
+        Assert.InRange(int.Parse(Get<Text>("Gonorar").text.TrimEnd('$')), 200, 299);
         Assert.Equal("Star", PlayerPrefs.GetString("DonStar"));
 
         play.Run("click Res");
         Assert.False(Obj("GameOverPanel").activeSelf);
-        Assert.Equal("<color=green>0</color> / <color=red>0</color>", Play.Get<Text>("PlayerScore").text);
+        Assert.Equal("<color=green>0</color> / <color=red>0</color>", Get<Text>("PlayerScore").text);
     }
 
     [Fact]
     public void ACompletedAttackPatternBuildsAChainThatAPlainPressBanks()
     {
-        using var play = InTheMenu(12);
-        play.Run("click Don", "click Hayping", "click Go");
-        UntilRound(play, "You attack");
+        using var play = InARound("You attack");
         foreach (int icon in new[] { 3, 1, 3 }) ClickIcon(play, icon);
         int chain = Field("chainScoreHaping");
         Assert.InRange(chain, 6 + 6, 6 + 11);
-        Assert.Equal(chain.ToString(), Play.Get<Text>("Chain").text);
+        Assert.Equal(chain.ToString(), Get<Text>("Chain").text);
         ClickIcon(play, 4);
         Assert.Equal(0, Field("chainScoreHaping"));
         Assert.InRange(Field("zashloPlrScr"), 1 + chain * 86 / 100, 2 + chain);
@@ -158,9 +158,7 @@ public class ClubTests
     [Fact]
     public void AForbiddenAttackPatternCostsThePlayerAndFeedsTheRival()
     {
-        using var play = InTheMenu(12);
-        play.Run("click Don", "click Hayping", "click Go");
-        UntilRound(play, "You attack");
+        using var play = InARound("You attack");
         int rival = Field("zashloEnyScr");
         foreach (int icon in new[] { 8, 2, 5 }) ClickIcon(play, icon);
         Assert.Equal(-2, Field("zashloPlrScr"));
@@ -170,9 +168,7 @@ public class ClubTests
     [Fact]
     public void AFullDefencePatternBlocksTheRivalAndPaysTheAverage()
     {
-        using var play = InTheMenu(12);
-        play.Run("click Don", "click Hayping", "click Go");
-        UntilRound(play, "Protect");
+        using var play = InARound("Protect");
         int blocked = Field("proebalEnyScr");
         foreach (int icon in new[] { 7, 7 }) ClickIcon(play, icon);
         Assert.Equal(12, Field("zashloPlrScr"));
@@ -188,16 +184,16 @@ public class ClubTests
         play.Run("click Shpana", "click Hayping", "click Go", "wait 6", "click Pause");
         Assert.Equal(0, Time.timeScale);
         Assert.True(Obj("PausePanel").activeSelf);
-        string timer = Play.Get<Text>("RoundTimer").text;
+        string timer = Get<Text>("RoundTimer").text;
         play.Run("wait 3");
-        Assert.Equal(timer, Play.Get<Text>("RoundTimer").text);
+        Assert.Equal(timer, Get<Text>("RoundTimer").text);
 
         play.Run("click Restart");
         Assert.Equal(1, Time.timeScale);
         Assert.False(Obj("PausePanel").activeSelf);
-        Assert.Equal("", Play.Get<Text>("CurrentRound").text);
+        Assert.Equal("", Get<Text>("CurrentRound").text);
         play.Run("wait 4.5");
-        Assert.Equal("Round: 1/4", Play.Get<Text>("CurrentRound").text);
+        Assert.Equal("Round: 1/4", Get<Text>("CurrentRound").text);
 
         play.Run("click Pause", "click Exit", "wait 1.1");
         Assert.Equal(1, Time.timeScale);
@@ -221,9 +217,9 @@ public class ClubTests
 
         string line = Resources.Load<TextAsset>("Text/Dialog").text.Split('\n')[1];
         play.Run("key W", "wait 0.1");
-        Assert.True(line.StartsWith(Play.Get<Text>("Dialog").text) && Play.Get<Text>("Dialog").text.Length < line.Length);
+        Assert.True(line.StartsWith(Get<Text>("Dialog").text) && Get<Text>("Dialog").text.Length < line.Length);
         play.Run("wait 1");
-        Assert.Equal(line, Play.Get<Text>("Dialog").text);
+        Assert.Equal(line, Get<Text>("Dialog").text);
         play.Run("click ExitPanel");
         Assert.False(Obj("ButtelPanel").activeSelf);
         Assert.True(Obj("ButtelMenu").activeSelf);

@@ -2,11 +2,10 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Play;
 
 public class PcPanelTests
 {
-    static GameObject Obj(string name) => Engine.SceneObjects().First(g => g.name == name);
-    static PlayerManagerInc Player => Obj("PlayerManager").GetComponent<PlayerManagerInc>();
     static string[] Lines(string file) => Resources.Load<TextAsset>("Text/PC_Home_Text_Assets/" + file).text.Split('\n');
 
     /// <summary>Scene 1 with Butman sat at the PC and the panel open.</summary>
@@ -25,9 +24,9 @@ public class PcPanelTests
     public void TabsSwitchAndAreSavedExitClosesAndALockLeavesOnlyTheBank()
     {
         using var play = AtThePc("Tab3");
-        Assert.Equal("СлЭнг", Play.Get<Text>("Header").text);
+        Assert.Equal("СлЭнг", Get<Text>("Header").text);
         play.Run("click Tab4");
-        Assert.Equal("Стайл", Play.Get<Text>("Header").text);
+        Assert.Equal("Стайл", Get<Text>("Header").text);
         Assert.Equal(1, Obj("DictionTab").GetComponent<CanvasGroup>().alpha);
         Assert.False(Obj("RhymingTab").GetComponent<CanvasGroup>().blocksRaycasts);
         Assert.Equal("Tab4", PlayerPrefs.GetString("Tab_saves"));
@@ -37,15 +36,15 @@ public class PcPanelTests
         Assert.True(Obj("PC_Off").activeSelf);
         Assert.True(Obj("Main Camera").GetComponent<Camera_resolution>().dreg);
         play.Run("click Table");
-        Assert.Equal("Стайл", Play.Get<Text>("Header").text);
+        Assert.Equal("Стайл", Get<Text>("Header").text);
 
         Obj("PCpanel").GetComponent<PC_Panel_Script>().ZablocheniyaFunk();
         Assert.Contains("Tab2 takes no click", play.Run("click Tab2"));
-        Assert.Equal("Бенк", Play.Get<Text>("Header").text);
+        Assert.Equal("Бенк", Get<Text>("Header").text);
         Assert.Equal("Da", PlayerPrefs.GetString("wasZablocheno"));
         Obj("PCpanel").GetComponent<PC_Panel_Script>().RozblocheniyaFunk();
         play.Run("click Tab2");
-        Assert.Equal("ТалЭнт", Play.Get<Text>("Header").text);
+        Assert.Equal("ТалЭнт", Get<Text>("Header").text);
         Assert.False(PlayerPrefs.HasKey("wasZablocheno"));
     }
 
@@ -94,7 +93,7 @@ public class PcPanelTests
     {
         using var play = AtThePc("Tab2");
         string[] lines = Lines("Inteligence/Inteligense_0");
-        string question = Play.Get<Text>("Question").text;
+        string question = Get<Text>("Question").text;
         string right = lines[System.Array.IndexOf(lines, question) + 1];
         Button rightButton = Engine.SceneObjects().Select(g => g.GetComponent<Button>()).First(b => b != null && b.name.StartsWith("Answer") && b.GetComponentInChildren<Text>().text == right);
         Assert.Equal(lines.Skip(System.Array.IndexOf(lines, question) + 1).Take(6).OrderBy(t => t),
@@ -103,7 +102,7 @@ public class PcPanelTests
         play.Run("click " + rightButton.name);
         Assert.True(PlayerPrefs.GetFloat("talant") > 0);
         play.Run("wait 0.8");
-        Assert.Equal(lines[7], Play.Get<Text>("Question").text);
+        Assert.Equal(lines[7], Get<Text>("Question").text);
         Assert.Equal(7, PlayerPrefs.GetInt("InteligenseElementInFile"));
 
         float hp = Player.healthPoints;
@@ -117,9 +116,9 @@ public class PcPanelTests
     {
         using var play = AtThePc("Tab2", () => PlayerPrefs.SetInt("InteligenseElementInFile", 21));
         string[] lines = Lines("Inteligence/Inteligense_0");
-        Assert.Equal(lines[21], Play.Get<Text>("Question").text);
+        Assert.Equal(lines[21], Get<Text>("Question").text);
         play.Run("click Answer1", "wait 0.8");
-        Assert.Equal(lines[0], Play.Get<Text>("Question").text);
+        Assert.Equal(lines[0], Get<Text>("Question").text);
     }
 
     [Fact]
@@ -144,7 +143,7 @@ public class PcPanelTests
     public void DictionPairsClearAWrongOneGrowsTheBarAndTheFourthMistakeSkipsTheBlock()
     {
         using var play = AtThePc("Tab4");
-        Image bar = Play.Get<Image>("MistakeBar");
+        Image bar = Get<Image>("MistakeBar");
         float energy = Player.Energy;
         play.Run("click Citaty/0", "click Poety/0");
         Assert.True(PlayerPrefs.GetFloat("style") > 0 || PlayerPrefs.GetInt("diction") > 2);
@@ -173,17 +172,17 @@ public class PcPanelTests
     {
         using var play = AtThePc("Tab5");
         play.Run("click Get25");
-        Assert.Equal("26.25$", Play.Get<Text>("Dolg").text);
-        Assert.Equal("45.00 $", Play.Get<Text>("Money").text);
+        Assert.Equal("26.25$", Get<Text>("Dolg").text);
+        Assert.Equal("45.00 $", Get<Text>("Money").text);
         play.Run("click Get50", "click Get100");
         Assert.Equal(26.25f + 51.5f + 101f, PlayerPrefs.GetFloat("Dolg"), 2);
 
         PlayerPrefs.SetFloat("Dolg", 551);
         play.Run("click Exit", "click Table", "click Get100");
-        Assert.Equal("Слишкм мног долж!", Play.Get<Text>("Dolg").text);
+        Assert.Equal("Слишкм мног долж!", Get<Text>("Dolg").text);
         Assert.Equal(551, PlayerPrefs.GetFloat("Dolg"));
         play.Run("wait 1.6");
-        Assert.Equal("551.00$", Play.Get<Text>("Dolg").text);
+        Assert.Equal("551.00$", Get<Text>("Dolg").text);
     }
 
     [Fact]
@@ -198,7 +197,7 @@ public class PcPanelTests
             play.Run("click Donate30");
             Assert.Equal(75.75f, PlayerPrefs.GetFloat("Dolg"), 2);
             play.Run("click Donate50");
-            Assert.Equal("37.88$", Play.Get<Text>("Dolg").text);
+            Assert.Equal("37.88$", Get<Text>("Dolg").text);
             play.Run("click Donate100");
             Assert.Equal(0, PlayerPrefs.GetFloat("Dolg"));
         }

@@ -34,9 +34,13 @@ public sealed class Play : IDisposable
     public void Restart(int scene = 0) => Game = new Interpreter(scene);
 
     public string Output => output.ToString();
+    /// <summary>The scene object named name, active or not.</summary>
+    public static GameObject Obj(string name) => System.Linq.Enumerable.First(Engine.SceneObjects(), g => g.name == name);
+    public static PlayerManagerInc Player => Obj("PlayerManager").GetComponent<PlayerManagerInc>();
+
     /// <summary>A component of the object named objectName, preferring an active one.</summary>
     public static T Get<T>(string objectName)
-        => (Interpreter.Find(objectName) ?? System.Linq.Enumerable.First(Engine.SceneObjects(), g => g.name == objectName)).GetComponent<T>();
+        => (Interpreter.Find(objectName) ?? Obj(objectName)).GetComponent<T>();
 
     public void Dispose()
     {

@@ -2,11 +2,10 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Play;
 
 public class RoomsTests
 {
-    static GameObject Obj(string name) => Engine.SceneObjects().First(g => g.name == name);
-    static PlayerManagerInc Player => Obj("PlayerManager").GetComponent<PlayerManagerInc>();
 
     [Fact]
     public void MapShowsFirstAndAClickedBuildingOpensItsRoomWhichANewRunReopens()
@@ -71,7 +70,7 @@ public class RoomsTests
     {
         using var play = new Play(1);
         play.Run("click Quit");
-        Assert.Equal("Вйти с App?", Play.Get<Text>("questionText").text);
+        Assert.Equal("Вйти с App?", Get<Text>("questionText").text);
         Assert.False(Obj("Home_Map").GetComponent<BoxCollider2D>().enabled);
         play.Run("click N");
         Assert.False(Obj("panelQuestion").activeSelf);
@@ -95,7 +94,7 @@ public class RoomsTests
     public void StatsLoadAndDrainInARoomUntilHpZeroMakesTheCameraDrunkAndLocksThePc()
     {
         using var play = new Play(1);
-        Assert.Equal("20.00 $", Play.Get<Text>("Money").text);
+        Assert.Equal("20.00 $", Get<Text>("Money").text);
         Assert.InRange(PlayerPrefs.GetInt("genius"), 1, 2);
         Assert.InRange(PlayerPrefs.GetInt("diction"), 1, 2);
         play.Run("click Home_Map", "wait 1.05");
@@ -108,7 +107,7 @@ public class RoomsTests
         Assert.Equal("DrankCamera", Obj("Main Camera").GetComponent<Animator>().state);
         Assert.Equal(0, Player.healthPoints);
         Assert.Equal("Tab5", PlayerPrefs.GetString("Tab_saves"));
-        Assert.False(Play.Get<Button>("Tab1").enabled);
+        Assert.False(Get<Button>("Tab1").enabled);
     }
 
     [Fact]
@@ -199,8 +198,8 @@ public class RoomsTests
     {
         using var play = new Play(1);
         play.Run("click Garaj_Map");
-        Assert.Equal("1.00", Play.Get<Text>("OldExp").text);
+        Assert.Equal("1.00", Get<Text>("OldExp").text);
         play.Run("key A", "key A");
-        Assert.Equal("1.70", Play.Get<Text>("OldExp").text);
+        Assert.Equal("1.70", Get<Text>("OldExp").text);
     }
 }

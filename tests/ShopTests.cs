@@ -2,11 +2,10 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Play;
 
 public class ShopTests
 {
-    static GameObject Obj(string name) => Engine.SceneObjects().First(g => g.name == name);
-    static PlayerManagerInc Player => Obj("PlayerManager").GetComponent<PlayerManagerInc>();
 
     [Fact]
     public void TheShelfOpensSixProductsAndBuyingOneNeedsMoneyLeftOver()
@@ -21,16 +20,16 @@ public class ShopTests
         Assert.Equal("Up", Obj("Abilities").GetComponent<Animator>().state);
 
         play.Run("click Яжка", "click Яжка");
-        Assert.Equal("Kupleno Яжка", Play.Get<Text>("Pokupka").text);
+        Assert.Equal("Kupleno Яжка", Get<Text>("Pokupka").text);
         Assert.Equal("Яжка2", PlayerPrefs.GetString("Яжка"));
-        Assert.Equal("10.00 $", Play.Get<Text>("Money").text);
+        Assert.Equal("10.00 $", Get<Text>("Money").text);
 
         play.Run("click Pззa");
-        Assert.Equal("Nima koshtiv", Play.Get<Text>("Pokupka").text);
+        Assert.Equal("Nima koshtiv", Get<Text>("Pokupka").text);
         play.Run("click Яжка");
         Assert.Equal(5, Player.money);
         play.Run("click Яжка");
-        Assert.Equal("Nima koshtiv", Play.Get<Text>("Pokupka").text);
+        Assert.Equal("Nima koshtiv", Get<Text>("Pokupka").text);
         Assert.Equal(5, Player.money);
         Assert.Equal("Яжка3", PlayerPrefs.GetString("Яжка"));
 
