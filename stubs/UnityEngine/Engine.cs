@@ -39,7 +39,7 @@ namespace UnityEngine
         {
             objects.Clear(); components.Clear(); coroutines.Clear(); invokes.Clear(); pendingDestroys.Clear();
             prefabs.Clear(); builders.Clear();
-            time = 0; FrameCount = 0; Time.timeScale = 1; QuitRequested = false; CurrentScene = -1;
+            time = 0; FrameCount = 0; Time.timeScale = 1; Time.deltaTime = FrameStep; QuitRequested = false; CurrentScene = -1;
             levelToLoad = null; loading = null; underPointer = null;
             Input.Reset(); PlayerPrefs.Reload();
         }
