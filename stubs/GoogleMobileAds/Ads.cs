@@ -40,8 +40,6 @@ namespace GoogleMobileAds.Api
 
         public BannerView(string adUnitId, AdSize adSize, AdPosition position) => client.CreateBannerView(adUnitId, adSize, position);
         public void LoadAd(AdRequest request) => client.LoadAd(request);
-        public void Show() => client.ShowBannerView();
-        public void Hide() => client.HideBannerView();
         public void Destroy() => client.DestroyBannerView();
     }
 

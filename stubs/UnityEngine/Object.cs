@@ -156,7 +156,6 @@ namespace UnityEngine
         public Component AddComponent(Type type) => Attach((Component)Activator.CreateInstance(type, true), true);
 
         public T GetComponent<T>() => (T)(object)components.FirstOrDefault(c => c is T);
-        public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
         public T[] GetComponents<T>() => components.OfType<T>().ToArray();
         public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
@@ -189,7 +188,6 @@ namespace UnityEngine
         public string tag { get => owner.tag; set => owner.tag = value; }
         public override string name { get => owner != null ? owner.name : base.name; set { if (owner != null) owner.name = value; else base.name = value; } }
         public T GetComponent<T>() => owner.GetComponent<T>();
-        public Component GetComponent(Type type) => owner.GetComponent(type);
         public T GetComponentInChildren<T>() => owner.GetComponentInChildren<T>();
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => owner.GetComponentsInChildren<T>(includeInactive);
     }
