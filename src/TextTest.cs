@@ -67,6 +67,7 @@ public class TextTest : MonoBehaviour
             if (timer>=5)
             {
                 timer = 0;
+                index = 0;
                 textComp.text = string.Empty;
                 currentIndex = UnityEngine.Random.Range(0, indexLines);
                 st = lines[currentIndex].ToCharArray();

@@ -61,5 +61,7 @@ public class StartMenuTests
         Assert.StartsWith(tips.text.TrimEnd(), line);
         play.Run("wait 15");
         Assert.True(tips.text.Length < 40, "the typed line was cleared and a new one begun");
+        play.Run("wait 0.5");
+        Assert.Contains(lines, l => tips.text.Trim().Length > 0 && l.StartsWith(tips.text.TrimEnd()));
     }
 }
