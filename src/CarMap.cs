@@ -10,8 +10,8 @@ public class CarMap : MonoBehaviour
     public GameObject car;
     public Transform[] points;
     public bool LeftToRight = false;
-    // Start is called before the first frame update
-    void Start()
+    // OnEnable is called each time the map is shown, after hiding stopped the loop
+    void OnEnable()
     {
         StartCoroutine(Instatntiet());
     }

@@ -43,6 +43,8 @@ public class RoomsTests
         Assert.True(car);
         play.Run("wait 0.3");
         Assert.False(car);
+        play.Run("click Home_Map", "click Door", "wait 0.1");
+        Assert.Contains(Engine.SceneObjects(), g => g.name == "Car(Clone)");
     }
 
     [Fact]
