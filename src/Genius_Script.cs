@@ -250,8 +250,8 @@ public class Genius_Script : MonoBehaviour
     }
 
     /// <summary>
-    /// Stores the current countdown in a new iterator that OnEnable starts again. The bar slot
-    /// keeps the value from Read_Click.
+    /// Stores the current countdown in a new iterator that OnEnable starts again, while a book is
+    /// being read. The bar slot keeps the value from Read_Click.
     /// </summary>
     public void SaveReading()
     {
@@ -259,7 +259,7 @@ public class Genius_Script : MonoBehaviour
         savesParametr[0] = time;
         savesParametr[1] = this.item;
         savesParametr[3] = timeString;
-        savedReading = reading(savesParametr);
+        savedReading = this.item != null ? reading(savesParametr) : null;
         StopCoroutine(reading(savesParametr));
     }
 

@@ -35,7 +35,7 @@ public class PcPanelTests
         Assert.False(Obj("PCpanel").activeSelf);
         Assert.True(Obj("PC_Off").activeSelf);
         Assert.True(Obj("Main Camera").GetComponent<Camera_resolution>().dreg);
-        play.Run("click Table");
+        Assert.DoesNotContain("Exception", play.Run("click Table", "wait 1"));
         Assert.Equal("Стайл", Get<Text>("Header").text);
 
         Obj("PCpanel").GetComponent<PC_Panel_Script>().ZablocheniyaFunk();
@@ -73,6 +73,7 @@ public class PcPanelTests
         Assert.True(PlayerPrefs.GetFloat("wits") > 0);
         Assert.Equal(6, books.childCount);
         Assert.DoesNotContain(books.Cast<Transform>(), b => b.name == title);
+        Assert.DoesNotContain("Exception", play.Run("click Exit", "click Table", "wait 1"));
     }
 
     [Fact]
