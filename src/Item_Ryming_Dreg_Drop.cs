@@ -19,6 +19,7 @@ public class Item_Ryming_Dreg_Drop : MonoBehaviour, IBeginDragHandler, IDragHand
     public void OnBeginDrag(PointerEventData eventData)
     {
         ParentReturn = this.transform.parent;
+        index = this.transform.GetSiblingIndex();
         // It moves up one level so the layout group stops placing it while it follows the pointer.
         this.transform.SetParent(this.transform.parent.parent);
 
@@ -34,7 +35,7 @@ public class Item_Ryming_Dreg_Drop : MonoBehaviour, IBeginDragHandler, IDragHand
        
 
         placeHolder.transform.SetParent(ParentReturn);
-        placeHolder.transform.SetSiblingIndex(this.transform.GetSiblingIndex());
+        placeHolder.transform.SetSiblingIndex(index);
 
         // Raycasts are turned off so drop targets under the dragged item still get the pointer.
         GetComponent<CanvasGroup>().blocksRaycasts = false;

@@ -127,6 +127,9 @@ public class PcPanelTests
     {
         using var play = AtThePc("Tab3");
         Transform list = Obj("Lines").transform;
+        foreach (string name in new[] { "3", "0", "1", "2" }) list.Find(name).SetAsLastSibling();
+        play.Run("drag 2 1");
+        Assert.Equal("3021", string.Concat(list.Cast<Transform>().Select(t => t.name)));
         float hp = Player.healthPoints;
         // Each drop is checked; until the order is right it costs health.
         for (int i = 0; i < 4; i++)
