@@ -223,6 +223,7 @@ public class Diction_Script: MonoBehaviour
                         currMistake = 0;
                         playerManager.GetComponent<PlayerManagerInc>().DictionFatalError();
                         FillContentPanel();
+                        localcounter = 0;
                     }            
                     
                     if (PanelCitat.transform.childCount == 0 && Panelpoetov.transform.childCount == 0)

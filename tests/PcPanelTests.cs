@@ -165,8 +165,10 @@ public class PcPanelTests
         Assert.Equal(8, PlayerPrefs.GetInt("stringIndex"));
         Assert.Equal(Lines("Diction/diction_0")[8], Interpreter.Find("Citaty/0").GetComponentInChildren<Text>().text);
 
-        foreach (int i in new[] { 0, 1, 2, 3 }) play.Run("click Citaty/" + i, "click Poety/" + i);
+        foreach (int i in new[] { 0, 1, 2 }) play.Run("click Citaty/" + i, "click Poety/" + i);
         play.Run("wait 0.05");
+        Assert.Equal(8, PlayerPrefs.GetInt("stringIndex"));
+        play.Run("click Citaty/3", "click Poety/3", "wait 0.05");
         Assert.Equal(0, PlayerPrefs.GetInt("stringIndex"));
         Assert.Equal(4, Obj("Citaty").transform.childCount);
     }
