@@ -126,12 +126,13 @@ public class Interpreter
         GameObject item = Named(name).FirstOrDefault(g => g.GetComponent<IBeginDragHandler>() != null);
         GameObject slot = item == null ? null : item.transform.parent.Find(onto)?.gameObject;
         if (item == null || slot == null) { Console.WriteLine("no object " + (item == null ? name : onto)); return; }
+        bool down = slot.transform.GetSiblingIndex() > item.transform.GetSiblingIndex();
         var data = new PointerEventData(EventSystem.current) { position = item.transform.position };
         Input.mousePosition = data.position;
         foreach (IBeginDragHandler h in item.GetComponents<IBeginDragHandler>()) h.OnBeginDrag(data);
         Engine.Frame();
-        // Just above the slot's centre: the dragged item lands in that slot.
-        data.position = slot.transform.position + new Vector3(0, 1, 0);
+        // Just past the slot's centre, on the side the item comes from: it lands in that slot.
+        data.position = slot.transform.position + new Vector3(0, down ? -1 : 1, 0);
         Input.mousePosition = data.position;
         foreach (IDragHandler h in item.GetComponents<IDragHandler>()) h.OnDrag(data);
         Engine.Frame();

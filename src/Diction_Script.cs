@@ -102,7 +102,7 @@ public class Diction_Script: MonoBehaviour
             // Each block of 8 lines holds 4 quotes, then the 4 matching authors. A file with a
             // trailing newline gets an extra empty element, which breaks the count check.
             string[] arr = asset.ToString().Split('\n');
-            int divisible = arr.GetLength(0) % n;
+            int divisible = arr.GetLength(0) % (n * 2);
             if (divisible == 0)
             {
                 List<string> citatiList = new List<string>();
@@ -113,13 +113,15 @@ public class Diction_Script: MonoBehaviour
                     citatiList.Add(arr[i + index]);
                     poetDataList.Add(arr[i + n + index]);
                 }
-                // The start of the block just shown is saved, so a restart shows it again.
+                // The start of the block just shown and its file are saved, so a restart shows it
+                // again.
                 PlayerPrefs.SetInt("stringIndex", index);
+                PlayerPrefs.SetInt("fileIndex", fileIndex);
                 index =  index+8;
                 InstantiatePref(prefabButton, PanelCitat, citatiList);
                 InstantiatePref(prefabButton, Panelpoetov, poetDataList);
                 // Only an exact end moves to the next file, or wraps to file 0 when there is none.
-                // In the wrap case the 0 is not saved to PlayerPrefs.
+                // The new file is saved with the next block shown.
                 if (index == arr.GetLength(0)) { 
                     Debug.Log("zakonshilsa");
                     int temp = fileIndex;
@@ -127,7 +129,6 @@ public class Diction_Script: MonoBehaviour
                     {
                         Debug.Log("chackindex " + temp);
                         fileIndex++;
-                        PlayerPrefs.SetInt("fileIndex", fileIndex);
                         index = 0;
 
                     }
@@ -152,10 +153,9 @@ public class Diction_Script: MonoBehaviour
             // never ends.
             FillContentPanel();
         }
-        // This also returns each panel's own transform, and Destroy above is deferred to frame
-        // end, so the shuffle mixes in the old children too.
-        var childrenCit = PanelCitat.GetComponentsInChildren<Transform>();
-        var childrenPoet = Panelpoetov.GetComponentsInChildren<Transform>();
+        // Destroy above is deferred to frame end, so the shuffle mixes in the old children too.
+        var childrenCit = PanelCitat.transform.Cast<Transform>().ToArray();
+        var childrenPoet = Panelpoetov.transform.Cast<Transform>().ToArray();
         reshuffle(childrenCit);
         reshuffle(childrenPoet);
     }
@@ -286,11 +286,13 @@ public class Diction_Script: MonoBehaviour
         for (int i = 0; i < childrens.Length; i++)
         {
             int siblingIndex = childrens[i].gameObject.transform.GetSiblingIndex();
-            // Swaps sibling positions: element i takes a random later slot's place in the array,
-            // and that transform moves to i's old sibling index.
+            // Swaps sibling positions: element i trades places in the array with a random later
+            // one, and that transform moves to i's old sibling index.
             int index = UnityEngine.Random.Range(i, childrens.Length);
+            var temp = childrens[i];
             childrens[i] = childrens[index];
-            childrens[index].gameObject.transform.SetSiblingIndex(siblingIndex);
+            childrens[index] = temp;
+            childrens[i].gameObject.transform.SetSiblingIndex(siblingIndex);
         }
     }
     private void BarUpdate()

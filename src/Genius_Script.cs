@@ -250,8 +250,8 @@ public class Genius_Script : MonoBehaviour
     }
 
     /// <summary>
-    /// Stores the current countdown in a new iterator that OnEnable starts again, while a book is
-    /// being read. The bar slot keeps the value from Read_Click.
+    /// Stops the countdown and stores it in a new iterator that OnEnable starts again, while a book
+    /// is being read. The bar slot keeps the value from Read_Click.
     /// </summary>
     public void SaveReading()
     {
@@ -260,7 +260,7 @@ public class Genius_Script : MonoBehaviour
         savesParametr[1] = this.item;
         savesParametr[3] = timeString;
         savedReading = this.item != null ? reading(savesParametr) : null;
-        StopCoroutine(reading(savesParametr));
+        StopAllCoroutines();
     }
 
     IEnumerator savedReading;

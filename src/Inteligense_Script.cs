@@ -27,6 +27,8 @@ public class Inteligense_Script : MonoBehaviour
     [SerializeField]
     GameObject playermanager;
     Coroutine presscoroutine;
+    Image pressedImage;
+    Color pressedColor;
     string trueAnswer;
 
     bool finished=false;
@@ -50,6 +52,14 @@ public class Inteligense_Script : MonoBehaviour
         {
             StopCoroutine(presscoroutine);
             Debug.Log("zasas");
+            // Hiding the quiz stopped the answer before its end, so it is finished here.
+            pressedImage.color = pressedColor;
+            foreach (Button btn in Answerbuttons)
+            {
+                btn.enabled = true;
+            }
+            presscoroutine = null;
+            NextQeustion();
         }
     }
 
@@ -130,17 +140,20 @@ public class Inteligense_Script : MonoBehaviour
                 // always holds the true answer and at most six buttons fit a block.
                 Answerbuttons[i].GetComponentInChildren<Text>().text = this.InputTextAsset[ElementInFile + i + 1];
             }
-            // The shown block is saved before moving ahead, so a restart repeats the current
-            // question.
+            // The shown block and its file are saved before moving ahead, so a restart repeats the
+            // current question.
             PlayerPrefs.SetInt("InteligenseElementInFile", ElementInFile);
+            PlayerPrefs.SetInt("InteligenseFileName", nameOfFile);
 
 
+            // The next block needs all 7 of its lines, so the stray last line that a final newline
+            // leaves starts no block.
             int temp = ElementInFile + 7;
-            if (temp < InputTextAsset.GetLength(0))
+            if (temp + 6 < InputTextAsset.GetLength(0))
                 ElementInFile += 7;
             // At the last block, the next file Inteligense_N+1 is loaded if it exists; otherwise
             // it wraps to file 0.
-            if (temp >= InputTextAsset.GetLength(0))
+            if (temp + 6 >= InputTextAsset.GetLength(0))
             {
                 Debug.Log("zdecya");
                 ElementInFile = 0;
@@ -162,7 +175,6 @@ public class Inteligense_Script : MonoBehaviour
                     LoadFile();
                 }
                 Debug.Log("Saves name of file " + nameOfFile);
-                PlayerPrefs.SetInt("InteligenseFileName", nameOfFile);
             }
             temp = 0;
         
@@ -177,7 +189,7 @@ public class Inteligense_Script : MonoBehaviour
         Text ques = btn.GetComponentInChildren<Text>();
         if (ques.text == trueAnswer)
         {
-            StartCoroutine(Answer(button, Color.green));
+            presscoroutine = StartCoroutine(Answer(button, Color.green));
             if (finished)
             {
                 playermanager.GetComponent<PlayerManagerInc>().GeniusInc();
@@ -210,6 +222,8 @@ public class Inteligense_Script : MonoBehaviour
         Image image = button.GetComponent<Image>();
         //write current Color to return it in the end
         Color defoultColor = image.color;
+        pressedImage = image;
+        pressedColor = defoultColor;
         while (TimeCounter > 0)
         {
             image.color = Color.Lerp(image.color, color, Mathf.PingPong(Time.time, 1));
@@ -222,6 +236,7 @@ public class Inteligense_Script : MonoBehaviour
                 
 
                 StopCoroutine(Answer(button, color));
+                presscoroutine = null;
                 image.color = defoultColor;
                 foreach (Button btn in Answerbuttons)
                 {

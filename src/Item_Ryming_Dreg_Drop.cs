@@ -52,13 +52,16 @@ public class Item_Ryming_Dreg_Drop : MonoBehaviour, IBeginDragHandler, IDragHand
         for (int i =0;i<ParentReturn.childCount; i++)
         {
             // The placeholder goes before the first sibling lower than the pointer; this assumes a
-            // top-to-bottom layout.
+            // top-to-bottom layout. Taking the placeholder out of a slot above i shifts i up by one.
             if (this.transform.position.y>ParentReturn.GetChild(i).position.y)
             {
-                placeHolder.transform.SetSiblingIndex(i);
+                placeHolder.transform.SetSiblingIndex(placeHolder.transform.GetSiblingIndex() < i ? i - 1 : i);
                 break;
             }
         }
+        // Below every sibling, the placeholder takes the last slot.
+        if (this.transform.position.y <= ParentReturn.GetChild(ParentReturn.childCount - 1).position.y)
+            placeHolder.transform.SetAsLastSibling();
 
 
 

@@ -235,7 +235,7 @@ public class PC_Panel_Script : MonoBehaviour
             // disables them.
             case "Tab5":
                 header.text = "Бенк";
-                diction.transform.SetAsLastSibling();
+                bank.transform.SetAsLastSibling();
                 genius.GetComponent<CanvasGroup>().alpha = 0;
                 inteligense.GetComponent<CanvasGroup>().alpha = 0;
                 rhyming.GetComponent<CanvasGroup>().alpha = 0;
@@ -272,7 +272,7 @@ public class PC_Panel_Script : MonoBehaviour
         Tab_Diction.enabled = false;
 
         header.text = "Бенк";
-        diction.transform.SetAsLastSibling();
+        bank.transform.SetAsLastSibling();
         genius.GetComponent<CanvasGroup>().alpha = 0;
         inteligense.GetComponent<CanvasGroup>().alpha = 0;
         rhyming.GetComponent<CanvasGroup>().alpha = 0;

@@ -139,18 +139,20 @@ public class Rhyming_Script : MonoBehaviour
     /// </summary>
     void Random(GameObject[] input)
     {
-        int[] tempMassive = new int[4] { 1, 2, 3, 4 };
+        int[] tempMassive = new int[4] { 0, 1, 2, 3 };
         // Only the reference is copied, but OrderBy returns a new array, so this still holds the
-        // original order 1..4.
+        // original order 0..3.
         int[] tempMassive2 = tempMassive;
 
         System.Random RND = new System.Random();
 
         tempMassive = tempMassive.OrderBy(x => RND.Next()).ToArray();
 
+        // Slots are filled from the top, so each move leaves the slots above it as drawn: item i
+        // ends at slot tempMassive[i].
         for (int i = 0; i < tempMassive.GetLength(0); i++)
         {
-            input[i].transform.SetSiblingIndex(tempMassive[i]);
+            input[System.Array.IndexOf(tempMassive, i)].transform.SetSiblingIndex(i);
         }
         // The original order would be equal to the solution, so a fixed arrangement is used
         // instead.

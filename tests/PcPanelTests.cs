@@ -8,6 +8,15 @@ public class PcPanelTests
 {
     static string[] Lines(string file) => Resources.Load<TextAsset>("Text/PC_Home_Text_Assets/" + file).text.Split('\n');
 
+    /// <summary>Runs body while the data file Text/PC_Home_Text_Assets/file.txt exists with that text.</summary>
+    static void WithFile(string file, string text, System.Action body)
+    {
+        string path = System.IO.Path.Combine(System.AppContext.BaseDirectory, "Resources/Text/PC_Home_Text_Assets", file + ".txt");
+        System.IO.File.WriteAllText(path, text);
+        try { body(); }
+        finally { System.IO.File.Delete(path); }
+    }
+
     /// <summary>Scene 1 with Butman sat at the PC and the panel open.</summary>
     static Play AtThePc(string tab = null, System.Action saves = null)
     {
@@ -57,6 +66,10 @@ public class PcPanelTests
         string title = books.GetChild(0).name;
         play.Run("click Read", "wait 1.5");
         Text time = books.GetChild(0).GetComponentInChildren<Text>();
+        Get<Genius_Script>("GeniusTab").SaveReading();
+        string saved = time.text;
+        play.Run("wait 2");
+        Assert.Equal(saved, time.text);
         Assert.Matches(@"^[12]:\d\d$", time.text);
         Assert.InRange(Interpreter.Find("progress").transform.localScale.x, 0.5f, 0.999f);
         Assert.False(books.GetChild(1).GetComponentInChildren<Button>().enabled);
@@ -120,6 +133,26 @@ public class PcPanelTests
         Assert.Equal(lines[21], Get<Text>("Question").text);
         play.Run("click Answer1", "wait 0.8");
         Assert.Equal(lines[0], Get<Text>("Question").text);
+
+        // Closing the panel during the answer's fade finishes the answer when it opens again.
+        play.Run("click Answer1", "click Exit", "click Table", "wait 0.1");
+        Assert.Equal(lines[7], Get<Text>("Question").text);
+        Assert.True(Get<Button>("Answer1").enabled);
+    }
+
+    [Fact]
+    public void QuizSavesTheShownFileAndSkipsTheStrayLineOfAFinalNewline()
+    {
+        string[] lines = Lines("Inteligence/Inteligense_0");
+        WithFile("Inteligence/Inteligense_1", string.Join("\n", lines.Take(14)) + "\n", () =>
+        {
+            using var play = AtThePc("Tab2", () => { PlayerPrefs.SetInt("InteligenseFileName", 1); PlayerPrefs.SetInt("InteligenseElementInFile", 7); });
+            Assert.Equal(lines[7], Get<Text>("Question").text);
+            Assert.Equal(1, PlayerPrefs.GetInt("InteligenseFileName"));
+            Assert.DoesNotContain("Exception", play.Run("click Answer1", "wait 0.8"));
+            Assert.Equal(lines[0], Get<Text>("Question").text);
+            Assert.Equal(0, PlayerPrefs.GetInt("InteligenseFileName"));
+        });
     }
 
     [Fact]
@@ -130,9 +163,13 @@ public class PcPanelTests
         foreach (string name in new[] { "3", "0", "1", "2" }) list.Find(name).SetAsLastSibling();
         play.Run("drag 2 1");
         Assert.Equal("3021", string.Concat(list.Cast<Transform>().Select(t => t.name)));
+        play.Run("drag 3 2");
+        Assert.Equal("0231", string.Concat(list.Cast<Transform>().Select(t => t.name)));
+        play.Run("drag 2 1");
+        Assert.Equal("0312", string.Concat(list.Cast<Transform>().Select(t => t.name)));
         float hp = Player.healthPoints;
         // Each drop is checked; until the order is right it costs health.
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; i < 4 && PlayerPrefs.GetInt("indexRhyming") == 0; i++)
         {
             Transform item = list.Cast<Transform>().First(t => t.name == i.ToString());
             if (item.GetSiblingIndex() != i) play.Run("drag " + i + " " + list.GetChild(i).name);
@@ -141,6 +178,14 @@ public class PcPanelTests
         Assert.True(PlayerPrefs.GetFloat("slang") > 0 || PlayerPrefs.GetInt("rhyming") > 0);
         Assert.Equal(4, PlayerPrefs.GetInt("indexRhyming"));
         Assert.True(Player.healthPoints <= hp);
+
+        // A new quatrain never starts out solved.
+        for (int k = 0; k < 200; k++)
+        {
+            for (int i = 0; i < 4; i++) list.Find(i.ToString()).SetSiblingIndex(i);
+            Get<Rhyming_Script>("RhymingTab").Check();
+            Assert.NotEqual("0123", string.Concat(list.Cast<Transform>().Select(t => t.name)));
+        }
     }
 
     [Fact]
@@ -171,6 +216,23 @@ public class PcPanelTests
         play.Run("click Citaty/3", "click Poety/3", "wait 0.05");
         Assert.Equal(0, PlayerPrefs.GetInt("stringIndex"));
         Assert.Equal(4, Obj("Citaty").transform.childCount);
+    }
+
+    [Fact]
+    public void DictionSavesTheFileOfTheShownBlockAcrossTheNextFileAndTheWrap()
+    {
+        string[] lines = Lines("Diction/diction_0");
+        WithFile("Diction/diction_1", string.Join("\n", lines), () =>
+        {
+            using var play = AtThePc("Tab4", () => PlayerPrefs.SetInt("stringIndex", 8));
+            Assert.Equal((0, 8), (PlayerPrefs.GetInt("fileIndex"), PlayerPrefs.GetInt("stringIndex")));
+            foreach (var (file, block) in new[] { (1, 0), (1, 8), (0, 0) })
+            {
+                for (int i = 0; i < 4; i++) play.Run("click Citaty/" + i, "click Poety/" + i);
+                play.Run("wait 0.05");
+                Assert.Equal((file, block), (PlayerPrefs.GetInt("fileIndex"), PlayerPrefs.GetInt("stringIndex")));
+            }
+        });
     }
 
     [Fact]
