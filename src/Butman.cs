@@ -166,6 +166,9 @@ public class Butman : MonoBehaviour
         if (Input.GetMouseButtonDown(0) && inMovtion == false && PCpanel.activeSelf != true && Sofapanel.activeSelf != true && ReFpanel.activeSelf != true && 
             ClickOnObject() != null && ClickOnObject() != string.Empty && ClickOnObject() != "2")
         {
+            // Each tap walks only the route it builds; a tap that builds none ends at once.
+            res.Clear();
+            index = 0;
             PathDeterminator(ClickOnObject());
             inMovtion = true;
         }
@@ -179,7 +182,7 @@ public class Butman : MonoBehaviour
 
     /// <summary>
     /// Steps toward dots[index] each frame and advances to the next point within 0.01 units of it.
-    /// index keeps its value between calls.
+    /// index keeps its value between calls, until a tap starts a new route.
     /// </summary>
     public void Moving(List<Vector3> dots)
     {
@@ -424,6 +427,7 @@ public class Butman : MonoBehaviour
                         ReFpanel.SetActive(true);
                         Holodilnik.SetActive(true);
                         AnimatinState(false, false, false, false, false);
+                        Holodilnik_off.SetActive(false);
                     }
                     else
                     {

@@ -67,8 +67,8 @@ public class Camera_resolution : MonoBehaviour
 
         if (Input.touchCount > 0)
         {
-            // A touch that holds still sets the anchor that the following move drags from.
-            if (Input.GetTouch(0).phase == TouchPhase.Stationary && dreg )
+            // A touch that begins or holds still sets the anchor that the following move drags from.
+            if ((Input.GetTouch(0).phase == TouchPhase.Began || Input.GetTouch(0).phase == TouchPhase.Stationary) && dreg )
             {
                 mouseOrigin = MousePos();
             }

@@ -38,7 +38,7 @@ public class Carobj : MonoBehaviour
     }
     public void Moving(Transform[] dots)
     {
-        int dotslenght = dots.GetLength(0);
+        int dotslenght = dots != null ? dots.GetLength(0) : 0;
         if ((dots != null) && (dotslenght > 0))
         {
             float distance = Vector3.Distance(transform.position, dots[index].transform.position);

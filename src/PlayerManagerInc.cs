@@ -139,7 +139,7 @@ public class PlayerManagerInc : MonoBehaviour
                
             }
             //В ДРУГОМ СЛУЧАЕ
-            else if (healthPoints <= 0.98)
+            else if (healthPoints <= 0.99)
             {
                 // The collapse effects run only once, while the camera is still in its normal
                 // state; later ticks find another state and skip it.

@@ -103,7 +103,8 @@ public class RoomsTests
         Assert.Equal(100 - 3 * 0.055f / 5, Player.healthPoints, 3);
         Assert.Equal(100 - 3 * 0.055f / 4, Player.Energy, 3);
 
-        PlayerPrefs.SetFloat("healthPoints", 0.5f);
+        // Just under 0.99 and above 0.98 is spent health too.
+        PlayerPrefs.SetFloat("healthPoints", 0.985f);
         play.Restart(1);
         play.Run("wait 0.1");
         Assert.Equal("DrankCamera", Obj("Main Camera").GetComponent<Animator>().state);
@@ -124,7 +125,9 @@ public class RoomsTests
         Assert.True(Obj("PCpanel").activeSelf);
         Assert.Equal(Obj("Point12").transform.position, Obj("Butman").transform.position);
         Assert.Equal("PCPos", PlayerPrefs.GetString("StartPosition"));
-        play.Run("click Exit", "click holodilnik", "wait 4");
+        play.Run("click Exit", "click PCScr", "wait 1");
+        Assert.False(Obj("PCpanel").activeSelf);
+        play.Run("click holodilnik", "wait 4");
         Assert.True(Obj("ReFpanel").activeSelf);
         Assert.Equal("RefregeratorPos", PlayerPrefs.GetString("StartPosition"));
     }
