@@ -209,8 +209,7 @@ public class Competition_Manager: MonoBehaviour
         float procentShance = 0;
         if (winChanceMe > winChanceEnemy) {
             // Chance is 100 minus the gap as a percentage of the larger average. With 8 against 6
-            // that gives 100 - 25 = 75.0%. The weaker side sees the same number, because the
-            // formula is symmetric.
+            // that gives 100 - 25 = 75.0%. The weaker side sees the rest, 25.0%.
             procentShance = (100 - ((winChanceMe - winChanceEnemy) / winChanceMe) * 100);
             if (procentShance<= 100) {
                 pricentPobedu.text = "шаНсы на победу: "+ procentShance.ToString("#0.0") + "%";
@@ -219,7 +218,7 @@ public class Competition_Manager: MonoBehaviour
             }
         }
         if (winChanceMe < winChanceEnemy) {
-            procentShance = (100 -((winChanceEnemy - winChanceMe) / winChanceEnemy) * 100);
+            procentShance = ((winChanceEnemy - winChanceMe) / winChanceEnemy) * 100;
             if (procentShance <= 100) {
                 pricentPobedu.text = "шаНсы на победу: " + procentShance.ToString("#0.0") + "%";
             } else {

@@ -967,6 +967,7 @@ public class GamePlay : MonoBehaviour
                     playerClone.GetComponent<Animator>().SetTrigger("I");
                     if (!Camera.main.GetComponent<Animator>().GetAnimatorTransitionInfo(0).IsName("B"))
                     Camera.main.GetComponent<Animator>().SetTrigger("B");
+                    chainEnamyTimer = 1;
                     inCuraj = true;
                 }
             }
@@ -1423,10 +1424,9 @@ public class GamePlay : MonoBehaviour
         sourceVoises.Stop();
         playerRes.supportRichText = true;
         enamyRes.supportRichText = true;
-        // Each side's result is the absolute gap between landed and blocked points, so a large
-        // deficit can count as much as a large lead.
-        float SrLO = System.Math.Abs(zashloEnyScr - proebalEnyScr);
-        float SrLO2 = System.Math.Abs(zashloPlrScr - proebalPlrScr);
+        // Each side's result is its landed points less its blocked ones, so a deficit is negative.
+        float SrLO = zashloEnyScr - proebalEnyScr;
+        float SrLO2 = zashloPlrScr - proebalPlrScr;
         float dengi = 0;
 
         playerRes.text = "Зашло врагу <color=green>" + zashloPlrScr + "</color>\nНеудачних панчлайнов <color=red>" + proebalPlrScr  + "</color>" + "\nРезультативность <color=yellow>" + SrLO2 + "</color>";
@@ -1499,7 +1499,8 @@ public class GamePlay : MonoBehaviour
         }
         flame.SetActive(false);
         GameOverPanel.SetActive(true);
-        // This runs on each game over and adds one listener per call.
+        // This runs on each game over, so the listener of the last one is removed first.
+        Con.onClick.RemoveAllListeners();
         Con.onClick.AddListener(() => ContinueOfterEnd());
         club.GetComponent<AudioSource>().Play();
         

@@ -82,12 +82,10 @@ public class OponentInButtel : MonoBehaviour {
         //проверка по нажатию на w и автоматическому переходу на следующую линию для активации 
         if (Input.GetKeyDown(KeyCode.W))
         {
-            // Incrementing before typing means the first W press shows line 1 and skips line 0.
-            currentLine++;
-
-            // A new coroutine starts on every press without stopping earlier ones, so fast presses
-            // can write several lines into the same text.
+            // A press stops the line still being typed, types the current line, then moves on.
+            StopAllCoroutines();
             StartCoroutine(TryText());
+            currentLine++;
         }
 
         //переход между листами по концу диалога
@@ -139,9 +137,10 @@ public class OponentInButtel : MonoBehaviour {
     {
         // Runs one step past the last character so the final Substring contains the whole line; an
         // empty line writes "" once.
-        for (int i = 0; i <= textlins[currentLine].Length; i++)
+        string line = textlins[currentLine];
+        for (int i = 0; i <= line.Length; i++)
         {
-            alltext = textlins[currentLine].Substring(0, i);
+            alltext = line.Substring(0, i);
 
             textUI.text = alltext;
 
@@ -213,8 +212,9 @@ public class OponentInButtel : MonoBehaviour {
                     break;
             }
 
-            // An unrecognised name leaves i at 0, so the first chosen sprite is used; selecting a
-            // portrait never resets the others to default.
+            // An unrecognised name leaves i at 0, so the first chosen sprite is used; the other
+            // portraits go back to default.
+            for (int j = 0; j < EnamysImages.Length; j++) EnamysImages[j].image.sprite = Def[j];
             button.image.sprite = Chosen[i];
 
         }

@@ -60,12 +60,10 @@ public class PanelShoiseEnemy : MonoBehaviour
     }
 
     /// <summary>
-    /// Shifts the panel to half of its width. The same 1000-wide rect gives x = 500, so Back is not
-    /// the mirror of Next unless the pivot makes xMin equal to -width/2... and even then Back lands
-    /// at +width/2, not at 0.
+    /// Moves the panel back to x = 0, the first page.
     /// </summary>
     public void Back()
     {
-        GetComponent<RectTransform>().localPosition = new Vector2(GetComponent<RectTransform>().rect.width / 2, 0);
+        GetComponent<RectTransform>().localPosition = new Vector2(0, 0);
     }
 }

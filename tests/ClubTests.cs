@@ -58,7 +58,7 @@ public class ClubTests
         play.Run("click Next");
         Assert.Equal(-250, Obj("EnemyChoice").transform.localPosition.x);
         play.Run("click Back");
-        Assert.Equal(500, Obj("EnemyChoice").transform.localPosition.x);
+        Assert.Equal(0, Obj("EnemyChoice").transform.localPosition.x);
         play.Run("click Go");
         Assert.False(Obj("Game").activeSelf);
         play.Run("click Hayping");
@@ -91,7 +91,7 @@ public class ClubTests
         foreach (var (skill, value) in new[] { ("intelligence", 2), ("genius", 2), ("rhyming", 2), ("diction", 1) }) PlayerPrefs.SetInt(skill, value);
         play.Restart(1);
         play.Run("click Club_Map", "click Menu", "click Shpana");
-        Assert.Equal("шаНсы на победу: 43.8%", Get<Text>("PricentPobedu").text);
+        Assert.Equal("шаНсы на победу: 56.3%", Get<Text>("PricentPobedu").text);
 
         foreach (var (skill, value) in new[] { ("intelligence", 10), ("genius", 10), ("rhyming", 10), ("diction", 9) }) PlayerPrefs.SetInt(skill, value);
         play.Restart(1);
@@ -104,6 +104,8 @@ public class ClubTests
     {
         using var play = InTheMenu();
         play.Run("click Shpana", "click Next", "click Hayping", "click Go", "wait 1");
+        // Far more misses than landed points is a loss, however large the gap.
+        typeof(GamePlay).GetField("proebalPlrScr", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(Battle, 1000);
         Assert.Matches("^(You attack|Protect your anus): 2$", Get<Text>("RoundTimer").text);
         play.Run("wait 3.5");
         Assert.Equal("Round: 1/4", Get<Text>("CurrentRound").text);
@@ -178,6 +180,21 @@ public class ClubTests
     }
 
     [Fact]
+    public void EachRivalStreakShowsItsChainBeforeItIsBanked()
+    {
+        using var play = InARound("Protect");
+        GameObject chain = Obj("Chain");
+        int streaks = 0;
+        for (int i = 0; i < 600 && streaks < 2; i++)
+        {
+            bool before = chain.activeSelf;
+            play.Run("wait 0.5");
+            if (chain.activeSelf && !before) streaks++;
+        }
+        Assert.Equal(2, streaks);
+    }
+
+    [Fact]
     public void PauseFreezesTheBattleAndItsPanelRestartsOrLeaves()
     {
         using var play = InTheMenu();
@@ -215,11 +232,14 @@ public class ClubTests
         Assert.Equal("enemy2_chosen", Obj("Enemy2").GetComponent<Image>().sprite.name);
         Assert.Equal("enemy1", Obj("Enemy1").GetComponent<Image>().sprite.name);
 
-        string line = Resources.Load<TextAsset>("Text/Dialog").text.Split('\n')[1];
+        string[] lines = Resources.Load<TextAsset>("Text/Dialog").text.Split('\n');
+        // The first press types the first line; a press while it types moves on to the next.
+        play.Run("key W", "key W", "wait 1");
+        Assert.Equal(lines[1], Get<Text>("Dialog").text);
         play.Run("key W", "wait 0.1");
-        Assert.True(line.StartsWith(Get<Text>("Dialog").text) && Get<Text>("Dialog").text.Length < line.Length);
+        Assert.True(lines[2].StartsWith(Get<Text>("Dialog").text) && Get<Text>("Dialog").text.Length < lines[2].Length);
         play.Run("wait 1");
-        Assert.Equal(line, Get<Text>("Dialog").text);
+        Assert.Equal(lines[2], Get<Text>("Dialog").text);
         play.Run("click ExitPanel");
         Assert.False(Obj("ButtelPanel").activeSelf);
         Assert.True(Obj("ButtelMenu").activeSelf);
