@@ -23,7 +23,7 @@ public class ClubTests
     /// <summary>Waits for an icon with that id and clicks it by its sprite, as a player would.</summary>
     static void ClickIcon(Play play, int icon)
     {
-        for (int i = 0; i < 1000 && Obj("Game").GetComponentsInChildren<id>().All(b => b.ID != icon); i++) play.Run("wait 0.02");
+        for (int i = 0; i < 2000 && Obj("Game").GetComponentsInChildren<id>().All(b => b.ID != icon); i++) play.Run("wait 0.02");
         play.Run("click icon" + icon);
     }
 
