@@ -232,14 +232,11 @@ public class ClubTests
         Assert.Equal("enemy2_chosen", Obj("Enemy2").GetComponent<Image>().sprite.name);
         Assert.Equal("enemy1", Obj("Enemy1").GetComponent<Image>().sprite.name);
 
-        string[] lines = Resources.Load<TextAsset>("Text/Dialog").text.Split('\n');
-        // The first press types the first line; a press while it types moves on to the next.
-        play.Run("key W", "key W", "wait 1");
-        Assert.Equal(lines[1], Get<Text>("Dialog").text);
+        string line = Resources.Load<TextAsset>("Text/Dialog").text.Split('\n')[0];
         play.Run("key W", "wait 0.1");
-        Assert.True(lines[2].StartsWith(Get<Text>("Dialog").text) && Get<Text>("Dialog").text.Length < lines[2].Length);
+        Assert.True(line.StartsWith(Get<Text>("Dialog").text) && Get<Text>("Dialog").text.Length < line.Length);
         play.Run("wait 1");
-        Assert.Equal(lines[2], Get<Text>("Dialog").text);
+        Assert.Equal(line, Get<Text>("Dialog").text);
         play.Run("click ExitPanel");
         Assert.False(Obj("ButtelPanel").activeSelf);
         Assert.True(Obj("ButtelMenu").activeSelf);

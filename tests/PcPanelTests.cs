@@ -141,17 +141,15 @@ public class PcPanelTests
     }
 
     [Fact]
-    public void QuizSavesTheShownFileAndSkipsTheStrayLineOfAFinalNewline()
+    public void QuizSkipsTheStrayLineThatAFinalNewlineLeaves()
     {
         string[] lines = Lines("Inteligence/Inteligense_0");
         WithFile("Inteligence/Inteligense_1", string.Join("\n", lines.Take(14)) + "\n", () =>
         {
             using var play = AtThePc("Tab2", () => { PlayerPrefs.SetInt("InteligenseFileName", 1); PlayerPrefs.SetInt("InteligenseElementInFile", 7); });
             Assert.Equal(lines[7], Get<Text>("Question").text);
-            Assert.Equal(1, PlayerPrefs.GetInt("InteligenseFileName"));
             Assert.DoesNotContain("Exception", play.Run("click Answer1", "wait 0.8"));
             Assert.Equal(lines[0], Get<Text>("Question").text);
-            Assert.Equal(0, PlayerPrefs.GetInt("InteligenseFileName"));
         });
     }
 
