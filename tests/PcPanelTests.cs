@@ -158,13 +158,14 @@ public class PcPanelTests
     {
         using var play = AtThePc("Tab3");
         Transform list = Obj("Lines").transform;
+        string Order() => string.Concat(list.Cast<Transform>().Select(t => t.name));
         foreach (string name in new[] { "3", "0", "1", "2" }) list.Find(name).SetAsLastSibling();
         play.Run("drag 2 1");
-        Assert.Equal("3021", string.Concat(list.Cast<Transform>().Select(t => t.name)));
+        Assert.Equal("3021", Order());
         play.Run("drag 3 2");
-        Assert.Equal("0231", string.Concat(list.Cast<Transform>().Select(t => t.name)));
+        Assert.Equal("0231", Order());
         play.Run("drag 2 1");
-        Assert.Equal("0312", string.Concat(list.Cast<Transform>().Select(t => t.name)));
+        Assert.Equal("0312", Order());
         float hp = Player.healthPoints;
         // Each drop is checked; until the order is right it costs health.
         for (int i = 0; i < 4 && PlayerPrefs.GetInt("indexRhyming") == 0; i++)
@@ -182,7 +183,7 @@ public class PcPanelTests
         {
             for (int i = 0; i < 4; i++) list.Find(i.ToString()).SetSiblingIndex(i);
             Get<Rhyming_Script>("RhymingTab").Check();
-            Assert.NotEqual("0123", string.Concat(list.Cast<Transform>().Select(t => t.name)));
+            Assert.NotEqual("0123", Order());
         }
     }
 
